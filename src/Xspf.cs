@@ -110,7 +110,7 @@ namespace Mobster {
 
             /* read the track list */
             var tracks = GetChild(doc, "trackList");
-            foreach (var trackElement in GetChildren(tracks, "track")) {
+            foreach (XmlElement trackElement in GetChildren(tracks, "track")) {
                 string c = GetChildValue(trackElement, "creator");
                 string a = GetChildValue(trackElement, "album");
                 string s = GetChildValue(trackElement, "title");
@@ -123,7 +123,7 @@ namespace Mobster {
                 string app = meta.GetAttribute("application");
                 if ("http://www.fennonor.com".Equals(app)) {
                     // tags
-                    foreach (var tag in GetChildren(meta, "tag")) {
+                    foreach (XmlElement tag in GetChildren(meta, "tag")) {
                         string u = tag.GetAttribute("user");
                         string n = tag.InnerText;
                         xspf.AddTag(n, u);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mobster.Web.Rest;
 using iTunesLib;
 
 namespace Mobster.Players.iTunes
@@ -16,6 +15,15 @@ namespace Mobster.Players.iTunes
         iTunesLib.iTunesApp iTunes;
         ITrackCollection tracks;
         IPlaylistCollection playlists;
+
+        public iTunesPlayer()
+        {
+            iTunes = new iTunesApp();
+            tracks = new iTunesTrackCollection(iTunes.LibraryPlaylist.Tracks);
+            playlists = new iTunesPlaylistCollection(iTunes);
+            iTunes.OnPlayerPlayEvent += new _IiTunesEvents_OnPlayerPlayEventEventHandler(iTunes_OnPlayerEvent);
+            iTunes.OnDatabaseChangedEvent += new _IiTunesEvents_OnDatabaseChangedEventEventHandler(iTunes_OnDatabaseChangedEvent);
+        }
 
         #region Events
 

@@ -49,6 +49,11 @@ namespace Mobster.Players.iTunes
       return false;
     }
 
+    public void Play()
+    {
+      playlist.PlayFirstTrack();
+    }
+
     #endregion
   }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using iTunesLib;
-using Mobster.Streams;
 
 namespace Mobster.Players.iTunes
 {
