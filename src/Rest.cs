@@ -66,8 +66,8 @@ namespace Mobster
 
 		public static string Get(string url, params string[] args)
 		{
-			Stream stream = GetStream(url, args);
-			return new StreamReader(stream).ReadToEnd();
+			using( StreamReader reader = new StreamReader(GetStream(url, args)) )
+				return reader.ReadToEnd();
 		}
 
 		public static Stream GetStream(string url, params string[] args)
