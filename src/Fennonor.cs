@@ -115,7 +115,7 @@ namespace Mobster {
             return myPlaylists;
         }
 
-        private void ResetMyPlaylists() {
+        public void ResetMyPlaylists() {
             Console.WriteLine(@"resetting my playlists");
             myPlaylists = new List<PlaylistInfo>();
 

@@ -97,12 +97,13 @@ namespace Mobster
 			p.Start();
 		}
 
-        public static void PublishPlaylist(string name)
+        public static System.Diagnostics.Process PublishPlaylist(string name)
         {
             System.Diagnostics.Process p = new System.Diagnostics.Process();
             p.StartInfo.FileName = System.Reflection.Assembly.GetExecutingAssembly().Location;
             p.StartInfo.Arguments = "\"" + "publish://" + (name ?? "").Replace("\"", "\\\"") + "\"";
             p.Start();
+            return p;
         }
 	}
 }
