@@ -82,7 +82,7 @@ namespace Mobster.Tests
             Assert.AreEqual("For the hours after midnight.", xspf.Description);
             Assert.IsTrue(xspf.OnFennonor);
             Assert.AreEqual("http://www.fennonor.com/user/alice/playlist/Night%20Owls", xspf.Info);
-            Assert.AreEqual(5, xspf.Songs.Count);
+            Assert.AreEqual(6, xspf.Songs.Count);
             Assert.AreEqual("Static Bloom", xspf.Songs[1].Artist);
             CollectionAssert.AreEquivalent(new[] { "night", "mellow" }, xspf.GetTags("alice"));
         }
