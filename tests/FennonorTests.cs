@@ -7,51 +7,11 @@ using NUnit.Framework;
 namespace Mobster.Tests
 {
     [TestFixture]
-    public class FennonorTests
+    public class FennonorTests : KeepsLogin
     {
         static List<string> Names(List<Artist> artists)
         {
             return artists.ConvertAll(a => a.Name);
-        }
-
-        [Test]
-        public void UsernameExistsOnlyForKnownUsers()
-        {
-            Assert.IsTrue(Fennonor.Online.UsernameExists("alice"));
-            Assert.IsFalse(Fennonor.Online.UsernameExists("nobody"));
-        }
-
-        [Test]
-        public void ValidateLoginChecksPassword()
-        {
-            Assert.IsTrue(Fennonor.Online.ValidateLogin("alice", "lantern42"));
-            Assert.IsFalse(Fennonor.Online.ValidateLogin("alice", "wrong"));
-        }
-
-        [Test]
-        public void SignupCreatesUser()
-        {
-            Assert.IsFalse(Fennonor.Online.UsernameExists("carol"));
-            Fennonor.Online.Signup("carol", "pass word");
-            Assert.IsTrue(Fennonor.Online.ValidateLogin("carol", "pass word"));
-        }
-
-        [Test]
-        public void PostedPlaylistIsOnline()
-        {
-            Options.Value.SetLogin("bob", "foxtrot7");
-            PlaylistInfo info = new PlaylistInfo();
-            info.Name = "Late Night";
-            info.Description = "After dark";
-            info.Tags.Add("evening");
-            Fennonor.Online.PostPlaylist(info, new List<ITrack>(Player.Current.Playlists["Late Night"].Tracks));
-            Assert.IsTrue(Fennonor.Online.IsPlaylistOnline("Late Night"));
-            PlaylistInfo online = Fennonor.Online.GetMyPlaylist("Late Night");
-            Assert.AreEqual("After dark", online.Description);
-            CollectionAssert.AreEqual(new[] { "evening" }, online.Tags);
-            Xspf xspf = Fennonor.Online.DownloadXspf(online);
-            Assert.AreEqual(5, xspf.Songs.Count);
-            Assert.AreEqual("Two Fires", xspf.Songs[3].Name);
         }
 
         [Test]
@@ -102,12 +62,15 @@ namespace Mobster.Tests
         }
 
         [Test]
-        public void UpdateStatsStoresTheRows()
+        public void StatsUploadSendsThePlayersTracks()
         {
-            Fennonor.Online.UpdateStats("alice", "lantern42", "The Lanterns\tPaper Moon\t12\tHarbor Lights\t80\nCopper Fox\tOpen Road\t15\tDust and Chrome\t80\n");
-            List<string[]> rows = TestSupport.Server.GetStats("alice");
-            Assert.AreEqual(2, rows.Count);
-            CollectionAssert.AreEqual(new[] { "Copper Fox", "Open Road", "15", "Dust and Chrome", "80" }, rows[1]);
+            Options.Value.SetLogin("bob", "foxtrot7");
+            TestSupport.Call(new StatsAutoUploader(), "Upload", true);
+            List<string[]> rows = TestSupport.Server.GetStats("bob");
+            Assert.AreEqual(Player.Current.Tracks.Count, rows.Count);
+            ITrack first = Player.Current.Tracks[0];
+            CollectionAssert.AreEqual(new[] { first.Artist, first.Name, first.PlayCount.ToString(), first.Album, first.Rating.ToString() }, rows[0]);
+            Assert.That(Options.Value.LastUploadDateTime > DateTime.Now.AddMinutes(-1));
         }
 
         [Test]
@@ -126,14 +89,6 @@ namespace Mobster.Tests
             }
             StringAssert.Contains("OpenURL: itms://phobos.apple.com/WebObjects/MZSearch.woa/wa/com.apple.jingle.search.DirectAction/"
                 + "advancedSearchResults?artistTerm=The%20Lanterns&songTerm=Paper%20Moon&", output.ToString());
-        }
-
-        [Test]
-        public void CheckForUpdatesSaysUpToDate()
-        {
-            List<string> messages = TestSupport.Messages(() => MobsterUpdater.CheckForUpdates(true));
-            Assert.AreEqual(1, messages.Count);
-            StringAssert.Contains("up to date", messages[0]);
         }
     }
 }

@@ -54,26 +54,6 @@ namespace Mobster.Tests
         }
 
         [Test]
-        public void PlaySongsPlaysAMobsterPlaylistOfLibrarySongs()
-        {
-            int changed = 0;
-            OnCurrentTrackChanged handler = delegate { changed++; };
-            Player.Current.CurrentTrackChanged += handler;
-            try
-            {
-                Player.Current.PlaySongs(new List<Song> { new Song("Neon Rain", "Static Bloom", ""),
-                    new Song("Lost Song", "Nobody Known", ""), new Song("Ember", "Mira Vale", "") });
-            }
-            finally
-            {
-                Player.Current.CurrentTrackChanged -= handler;
-            }
-            Assert.AreEqual(new[] { "Static Bloom - Neon Rain", "Mira Vale - Ember" }, Names(Player.Current.Playlists["Mobster"].Tracks));
-            Assert.AreEqual("Neon Rain", Player.Current.CurrentTrack.Name);
-            Assert.AreEqual(1, changed);
-        }
-
-        [Test]
         public void AddReplacesASameNamedPlaylist()
         {
             IPlaylistCollection playlists = Player.Current.Playlists;

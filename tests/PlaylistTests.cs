@@ -9,23 +9,8 @@ using NUnit.Framework;
 namespace Mobster.Tests
 {
     [TestFixture]
-    public class PlaylistTests
+    public class PlaylistTests : KeepsLogin
     {
-        string username, password;
-
-        [SetUp]
-        public void SaveLogin()
-        {
-            username = Options.Value.Username ?? "";
-            password = Options.Value.Password ?? "";
-        }
-
-        [TearDown]
-        public void RestoreLogin()
-        {
-            Options.Value.SetLogin(username, password);
-        }
-
         static BufferedListView ShowPlaylists(RelatedPlaylistControl control, string artist)
         {
             Assert.AreNotEqual(IntPtr.Zero, control.Handle);
@@ -109,6 +94,7 @@ namespace Mobster.Tests
             foreach (ITrack track in Player.Current.Playlists["Mobster"].Tracks)
                 names.Add(track.Name);
             CollectionAssert.AreEqual(new[] { "Slow Tide", "Glass River", "Foxglove" }, names);
+            Assert.AreEqual("Slow Tide", Player.Current.CurrentTrack.Name);
             form.Close();
         }
 

@@ -10,23 +10,8 @@ using NUnit.Framework;
 namespace Mobster.Tests
 {
     [TestFixture]
-    public class PublishTests
+    public class PublishTests : KeepsLogin
     {
-        string username, password;
-
-        [SetUp]
-        public void SaveLogin()
-        {
-            username = Options.Value.Username ?? "";
-            password = Options.Value.Password ?? "";
-        }
-
-        [TearDown]
-        public void RestoreLogin()
-        {
-            Options.Value.SetLogin(username, password);
-        }
-
         static ITunesPlaylistControl ShowControl(string artist, string waitFor)
         {
             ITunesPlaylistControl control = new ITunesPlaylistControl();
@@ -83,6 +68,7 @@ namespace Mobster.Tests
             PlaylistInfo info = Fennonor.Online.GetMyPlaylist("Road Trip");
             Assert.AreEqual("Songs for the car.", info.Description);
             CollectionAssert.AreEquivalent(new[] { "car", "summer" }, info.Tags);
+            Assert.AreEqual(Player.Current.Playlists["Road Trip"].Tracks.Count, Fennonor.Online.DownloadXspf(info).Songs.Count);
             TestSupport.Pump(() => Row(control, "Road Trip") != null && Row(control, "Road Trip").ImageKey == "Online");
             control.Dispose();
         }

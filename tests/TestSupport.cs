@@ -123,4 +123,25 @@ namespace Mobster.Tests
                 yield return form;
         }
     }
+
+    /// <summary>
+    /// Puts back the stored login that a test changes.
+    /// </summary>
+    public class KeepsLogin
+    {
+        string username, password;
+
+        [SetUp]
+        public void SaveLogin()
+        {
+            username = Options.Value.Username ?? "";
+            password = Options.Value.Password ?? "";
+        }
+
+        [TearDown]
+        public void RestoreLogin()
+        {
+            Options.Value.SetLogin(username, password);
+        }
+    }
 }
