@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Web;
 using System.Xml;
 
 namespace Mobster {
@@ -193,10 +194,10 @@ namespace Mobster {
             bool first = true;
             foreach(string tag in tags) {
                 if(first) {
-                    url += tag;
+                    url += HttpUtility.UrlEncode(tag);
                     first = false;
                 } else {
-                    url = url + "+" + tag;
+                    url = url + "+" + HttpUtility.UrlEncode(tag);
                 }
             }
 

@@ -255,6 +255,7 @@ namespace Mobster
                 // early.
                 if (artistListLoader.CancellationPending)
                 {
+                    e.Cancel = true;
                     break;
                 }
             }

@@ -114,8 +114,9 @@ namespace Mobster
 
 		public string GetPlaylistPath(string user, string name)
 		{
-			RegistryKey key = Registry.CurrentUser.CreateSubKey(PLAYLIST_PATH);
-			string path = key.GetValue(MakePlaylistKey(user, name), null) as string;
+			string path;
+			using( RegistryKey key = Registry.CurrentUser.CreateSubKey(PLAYLIST_PATH) )
+				path = key.GetValue(MakePlaylistKey(user, name), null) as string;
 			if( System.IO.File.Exists(path) )
 			{
 				// Cached playlists expire one day after file creation; a file created at 10:00 is
@@ -132,14 +133,14 @@ namespace Mobster
 
 		public void RemovePlaylistPath(string user, string name)
 		{
-			RegistryKey key = Registry.CurrentUser.CreateSubKey(PLAYLIST_PATH);
-			key.DeleteValue(MakePlaylistKey(user, name), false);
+			using( RegistryKey key = Registry.CurrentUser.CreateSubKey(PLAYLIST_PATH) )
+				key.DeleteValue(MakePlaylistKey(user, name), false);
 		}
 
 		public void SetPlaylistPath(string user, string name, string path)
 		{
-			RegistryKey key = Registry.CurrentUser.CreateSubKey(PLAYLIST_PATH);
-			key.SetValue(MakePlaylistKey(user, name), path);
+			using( RegistryKey key = Registry.CurrentUser.CreateSubKey(PLAYLIST_PATH) )
+				key.SetValue(MakePlaylistKey(user, name), path);
 		}
 
 		private static string MakePlaylistKey(string user, string name)
@@ -158,14 +159,14 @@ namespace Mobster
 		{
 			// CreateSubKey opens or creates the key, so reads on a fresh profile return the
 			// default instead of failing.
-			RegistryKey key = Registry.CurrentUser.CreateSubKey(OPTIONS_PATH);
-			return key.GetValue(name, def) as string;
+			using( RegistryKey key = Registry.CurrentUser.CreateSubKey(OPTIONS_PATH) )
+				return key.GetValue(name, def) as string;
 		}
 		
 		private static void Write(string name, string val)
 		{
-			RegistryKey key = Registry.CurrentUser.CreateSubKey(OPTIONS_PATH);
-			key.SetValue(name, val);
+			using( RegistryKey key = Registry.CurrentUser.CreateSubKey(OPTIONS_PATH) )
+				key.SetValue(name, val);
 		}
 	}
 }

@@ -35,9 +35,13 @@ namespace Mobster
 			return child==null ? null : child.InnerText;
 		}
 		
+		/// <summary>
+		/// Reads only direct children of the root, so a track's value never stands in for the
+		/// document's own.
+		/// </summary>
 		protected static string GetChildValue(XmlDocument doc, string name)
 		{
-			XmlElement child = GetChild(doc, name);
+			XmlElement child = doc.DocumentElement[name];
 			return child==null ? null : child.InnerText;
 		}
 

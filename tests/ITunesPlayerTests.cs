@@ -80,6 +80,9 @@ namespace Mobster.Tests
         public void PlaylistsHoldOnlyUserPlaylistsAndMatchExactArtists()
         {
             Assert.IsNull(Player.Current.Playlists["Library"]);
+            Player.Current.Playlists.Add("Library", new List<Song>());
+            Assert.AreEqual(0, Player.Current.Playlists["Library"].Tracks.Count);
+            Assert.AreEqual(13, Player.Current.Tracks.Count);
             Assert.IsTrue(Player.Current.Playlists["Road Trip"].ContainsArtist("Copper Fox"));
             Assert.IsFalse(Player.Current.Playlists["Late Night"].ContainsArtist("Copper Fox"));
             Assert.IsTrue(Player.Current.Playlists["Late Night"].ContainsArtist("mira vale"));

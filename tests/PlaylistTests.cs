@@ -62,13 +62,17 @@ namespace Mobster.Tests
         public void SelectedPlaylistListsSongsMarkedInLibrary()
         {
             RelatedPlaylistControl control = new RelatedPlaylistControl();
-            Row(ShowPlaylists(control, "Copper Fox"), "Quiet Corner").Selected = true;
+            BufferedListView list = ShowPlaylists(control, "Copper Fox");
             TrackListView tracks = TestSupport.Get<TrackListView>(control, "trackListView");
+            tracks.AlbumColumnVisible = false;
+            Row(list, "Quiet Corner").Selected = true;
             TestSupport.Pump(() => tracks.Songs.Count > 0);
+            tracks.AlbumColumnVisible = true;
             List<ListViewItem> items = TestSupport.Get<List<ListViewItem>>(tracks, "allItems");
             Assert.AreEqual(4, items.Count);
             Assert.AreEqual("Slow Tide", items[0].SubItems[1].Text);
             Assert.AreEqual(1, items[0].ImageIndex);
+            Assert.AreEqual("Harbor Lights", items[0].SubItems[3].Text);
             Assert.AreEqual("Still Water", items[3].SubItems[1].Text);
             Assert.AreEqual(2, items[3].ImageIndex);
             control.Dispose();

@@ -30,6 +30,7 @@ namespace Mobster.Controls
             set
             {
                 SetColumnVisible(albumColumnHeader, value);
+                RefreshListViewItems();
                 listView.AdjustColumns();
                 // Keeps the menu check in step with the column state.
                 albumToolStripMenuItem.Checked = value;
@@ -256,6 +257,8 @@ namespace Mobster.Controls
         {
             // Runs back on the UI thread once playback or the store launch returns.
             UseWaitCursor = false;
+            if (e.Error != null)
+                Utils.ErrorMessage("Mobster", e.Error.Message);
         }
         #endregion
 

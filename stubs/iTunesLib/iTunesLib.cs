@@ -113,7 +113,7 @@ namespace iTunesLib
                         continue;
                     Playlist playlist = (Playlist)source.get_ItemByName(name);
                     if (playlist == null)
-                        source.Add(playlist = new Playlist { App = this, Name = name, Kind = ITPlaylistKind.ITPlaylistKindUser });
+                        source.Add(playlist = new UserPlaylist { App = this, Name = name, Kind = ITPlaylistKind.ITPlaylistKindUser });
                     playlist.List.Add(track);
                 }
                 if (Column(cols, 6).Trim().Length > 0)
@@ -150,7 +150,7 @@ namespace iTunesLib
 
         public IITPlaylist CreatePlaylist(string playlistName)
         {
-            Playlist playlist = new Playlist { App = this, Name = playlistName, Kind = ITPlaylistKind.ITPlaylistKindUser };
+            Playlist playlist = new UserPlaylist { App = this, Name = playlistName, Kind = ITPlaylistKind.ITPlaylistKindUser };
             lock (source)
                 source.Add(playlist);
             DatabaseChanged();
@@ -204,17 +204,15 @@ namespace iTunesLib
             }
         }
 
-        class Playlist : IITLibraryPlaylist, IITUserPlaylist
+        /// <summary>
+        /// As in iTunes, the library playlist is no user playlist; UserPlaylist adds those members.
+        /// </summary>
+        class Playlist : IITLibraryPlaylist
         {
             public iTunesApp App;
             public readonly TrackList List = new TrackList();
             public string Name { get; set; }
             public ITPlaylistKind Kind { get; set; }
-
-            public ITUserPlaylistSpecialKind SpecialKind
-            {
-                get { return ITUserPlaylistSpecialKind.ITUserPlaylistSpecialKindNone; }
-            }
 
             public IITTrackCollection Tracks
             {
@@ -238,6 +236,14 @@ namespace iTunesLib
             {
                 if (List.Count > 0)
                     List[0].Play();
+            }
+        }
+
+        class UserPlaylist : Playlist, IITUserPlaylist
+        {
+            public ITUserPlaylistSpecialKind SpecialKind
+            {
+                get { return ITUserPlaylistSpecialKind.ITUserPlaylistSpecialKindNone; }
             }
 
             public IITTrack AddTrack(object iTrackToAdd)

@@ -54,10 +54,11 @@ namespace Mobster.Players.iTunes
 
 		public override IPlaylist Add(string name, List<Song> songs)
 		{			
-			// Deleting any same-named playlist first means Add replaces rather than duplicates.
-			IITUserPlaylist nativePlaylist = (IITUserPlaylist)iTunes.LibrarySource.Playlists.get_ItemByName(name);
+			// Deleting any same-named playlist of this collection first means Add replaces rather than
+			// duplicates; the library and special playlists are left alone.
+			IITUserPlaylist nativePlaylist = iTunes.LibrarySource.Playlists.get_ItemByName(name) as IITUserPlaylist;
 
-			if (nativePlaylist != null)
+			if (nativePlaylist != null && nativePlaylist.SpecialKind == ITUserPlaylistSpecialKind.ITUserPlaylistSpecialKindNone)
 			{
 				nativePlaylist.Delete();
 			}
