@@ -27,10 +27,10 @@ namespace Mobster {
         private const string recommendedSongsUrl = "http://xspf.fennonor.com/recommendations/sampleuser/{0}+{0}+.xspf";
         private const string browseTagUrl = "http://www.fennonor.com/playlists/{0}";
 
-        private OnMyPlaylistsReset k;
+        private OnMyPlaylistsReset myPlaylistsReset;
         public event OnMyPlaylistsReset MyPlaylistsReset {
-            add { k += value; }
-            remove { k -= value; }
+            add { myPlaylistsReset += value; }
+            remove { myPlaylistsReset -= value; }
         }
 
         // cached values from online that do not require user login
@@ -128,7 +128,7 @@ namespace Mobster {
                 }
             }
 
-            if(k != null) k();
+            if(myPlaylistsReset != null) myPlaylistsReset();
         }
 
         public bool IsPlaylistOnline(string name) {

@@ -160,10 +160,10 @@ namespace Mobster
         public static StringSet ParseTagList(string tagList)
         {
             StringSet set = new StringSet();
-            foreach (string make in tagList.Split(' '))
+            foreach (string tag in tagList.Split(' '))
             {
-                if (Utils.HasContent(make))
-                    set.Add(make.Trim());
+                if (Utils.HasContent(tag))
+                    set.Add(tag.Trim());
             }
             return set;
         }

@@ -111,10 +111,10 @@ namespace Mobster {
             /* read the track list */
             var tracks = GetChild(doc, "trackList");
             foreach (XmlElement trackElement in GetChildren(tracks, "track")) {
-                string c = GetChildValue(trackElement, "creator");
-                string a = GetChildValue(trackElement, "album");
-                string s = GetChildValue(trackElement, "title");
-                xspf.Songs.Add(new Song(s, c, a));
+                string artist = GetChildValue(trackElement, "creator");
+                string album = GetChildValue(trackElement, "album");
+                string title = GetChildValue(trackElement, "title");
+                xspf.Songs.Add(new Song(title, artist, album));
             }
             
             /* read the meta information */
@@ -124,9 +124,9 @@ namespace Mobster {
                 if ("http://www.fennonor.com".Equals(app)) {
                     // tags
                     foreach (XmlElement tag in GetChildren(meta, "tag")) {
-                        string u = tag.GetAttribute("user");
-                        string n = tag.InnerText;
-                        xspf.AddTag(n, u);
+                        string user = tag.GetAttribute("user");
+                        string name = tag.InnerText;
+                        xspf.AddTag(name, user);
                     }
                 }
             }  

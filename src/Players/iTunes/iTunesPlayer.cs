@@ -130,8 +130,8 @@ namespace Mobster.Players.iTunes
 
         public ITrack GetTrack(string name, string artist)
         {
-            ITPlaylistSearchField testField = ITPlaylistSearchField.ITPlaylistSearchFieldSongNames;
-            IITTrackCollection tracks = iTunes.LibraryPlaylist.Search(name, testField);
+            ITPlaylistSearchField field = ITPlaylistSearchField.ITPlaylistSearchFieldSongNames;
+            IITTrackCollection tracks = iTunes.LibraryPlaylist.Search(name, field);
             if (tracks != null)
             {
                 foreach (IITTrack track in tracks)
