@@ -71,7 +71,7 @@ namespace Mobster.Players.iTunes
 				// fewer items than given, or none.
 				if (song.HasTrack)
 				{
-					((IITUserPlaylist)nativePlaylist).AddTrack(((iTunesTrack)song.Track).IITTrack);
+					nativePlaylist.AddTrack(((iTunesTrack)song.Track).IITTrack);
 				}
 			}
 
